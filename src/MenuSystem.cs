@@ -121,5 +121,6 @@ public class MenuSystem : MonoBehaviour {
 
     public void PushQuitGame()
     {
+        Application.Quit();
     }
 }
