@@ -14,12 +14,6 @@ namespace UnityEngine
             if (integers == null) integers = new Dictionary<string, int>();
             integers[name] = value;
         }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            return integers != null && integers.TryGetValue(name, out value) ? value : 0;
-        }
     }
 
     public class ParticleSystem : Component

@@ -29,7 +29,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object && this == (Object)o; }
         public override int GetHashCode() { return instanceId; }
-        public override string ToString() { return name; }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
@@ -65,8 +64,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
         readonly Transform trans;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -105,8 +102,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
         {
@@ -155,11 +150,10 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public string tag { get { return go.tag; } }
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
     }
 
@@ -180,8 +174,6 @@ namespace UnityEngine
             object[] args = m.GetParameters().Length == 0 ? new object[0] : new object[] { value };
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args));
         }
-
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
     }
 
     public class Transform : Component, IEnumerable

@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
     {
         internal string sceneName;
 
-        public string name { get { return sceneName; } }
         public bool isLoaded { get { return Engine.loadedScenes.Contains(sceneName); } }
     }
 
