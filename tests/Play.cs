@@ -13,6 +13,7 @@ static class Play
     public static void Map(params (string key, int value)[] prefs)
     {
         Host.Reset();
+        Host.language = SystemLanguage.English;
         if (!registered) GameAssets.Register();
         registered = true;
         foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);

@@ -134,7 +134,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour && !c.destroyed)
                 {
-                    received |= Engine.Invoke(c, methodName, value, true);
+                    received |= Engine.Invoke(c, methodName, value);
                 }
             }
             if (!received)
