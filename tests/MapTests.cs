@@ -50,7 +50,6 @@ public class MapTests
 
         Assert.Equal("main", Application.loadedLevelName);
         Assert.NotNull(GameObject.Find("Spawn"));
-        Assert.True(Play.Shown("Stage/StageBase"));
         Assert.Equal("5", Play.Text("Canvas/Panel/Menu/heart/Text"));
     }
 

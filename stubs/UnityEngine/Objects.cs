@@ -32,13 +32,8 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
-            GameObject copy = Engine.Copy(source, position, rotation);
-            if (original is Component)
-            {
-                return copy.GetComponent(original.GetType());
-            }
-            return copy;
+            // The scripts instantiate prefabs, which are GameObjects.
+            return Engine.Copy((GameObject)original, position, rotation);
         }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
