@@ -19,6 +19,8 @@ public static class Start
         GameAssets.Register();
         // Unity keeps PlayerPrefs in the user's data, never beside the game.
         Host.UsePrefsFile(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "TowerDefence", "PlayerPrefs.txt"));
+        // The game is made for Android phones, where the back key quits.
+        Host.platform = RuntimePlatform.Android;
         Begin();
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         string line;
@@ -51,7 +53,7 @@ public static class Start
                 for (int n = (int)Math.Round(Number(w[1]) / Frame); n > 0 && !Host.quit; n--) Host.RunFrame(Frame);
                 return;
             case "show":
-                Console.Write(Show());
+                Console.Write(w.Length > 1 ? Show(Host.FindAny(w[1]).transform) : Show());
                 return;
             case "send":
                 Host.FindAny(w[1]).SendMessage(w[2], w.Length > 3 ? Argument(w[3]) : null);
@@ -93,7 +95,7 @@ public static class Start
         return s;
     }
 
-    // The screen as text: each active Text with its path, each live enemy and tower.
+    // The screen as text: each active Text with its path, each live enemy and tower, the sound.
     public static string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -103,9 +105,25 @@ public static class Start
             Text text = go.GetComponent<Text>();
             if (text != null) sb.AppendLine(PathOf(go.transform) + ": " + text.text.Replace("\n", " / "));
             if (go.tag == "Enemy" || go.tag == "Tower") sb.AppendLine(go.tag.ToLower() + " " + go.name + " at " + go.transform.position);
+            AudioSource audio = go.GetComponent<AudioSource>();
+            if (audio != null && audio.isPlaying) sb.AppendLine(PathOf(go.transform) + " plays " + audio.clip.name + " at volume " + audio.volume.ToString("0.##", CultureInfo.InvariantCulture));
+        }
+        if (AudioListener.pause) sb.AppendLine("sound paused (AudioListener.pause)");
+        return sb.ToString();
+    }
+
+    // The path of each active object at root and below.
+    public static string Show(Transform root)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject go in Host.Objects())
+        {
+            if (go.activeInHierarchy && Under(go.transform, root)) sb.AppendLine(PathOf(go.transform));
         }
         return sb.ToString();
     }
+
+    static bool Under(Transform t, Transform root) { return t != null && (t == root || Under(t.parent, root)); }
 
     static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 }
