@@ -962,7 +962,7 @@ public class GameSystem : MonoBehaviour
     public void DisplayResult()
     {
         // リザルトを表示する
-        Time.timeScale = 1.0f;
+        Time.timeScale = 0.0f;
         resultObj.SetActive(true);
         // The bonus must be applied before the text is set so that the doubled amount is shown.
         // Because HeartBonus compares fullHeart with gameHeart and a loss means 0 lives, it only

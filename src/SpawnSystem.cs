@@ -1294,6 +1294,9 @@ public class SpawnSystem : MonoBehaviour
         }
 
         isWaveLast = true;
+        // Wave 4 ends with a wait, so its enemies may all be gone already: count the wave as
+        // cleared now, as no later count change would.
+        EnemyCount(0);
     }
 
 

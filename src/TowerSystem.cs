@@ -214,13 +214,13 @@ public class TowerSystem : MonoBehaviour
     //タレット進化
     public void SelectGrade()
     {
-        if (!this.isSetTurret || this.turSys == null)
+        if (!this.isSetTurret || this.turSys == null || this.turSys.turretGrade == 3)
             return;
         if (!this.gameSys.MoneyCheck (this.turSys.gradCost * this.gameSys.LevelReturn (this.turSys.turretType)))
             return;
         this.gameSys.DecreaseCoins (this.turSys.gradCost *this.gameSys.LevelReturn(this.turSys.turretType));
-        // At grade 3 the coins are still taken above, but nothing is rebuilt. Grades 1 to 3 match
-        // each turret family's three consecutive numbers in TurretInsta.
+        // A grade-3 turret returns above before any coins are taken. Grades 1 to 3 match each
+        // turret family's three consecutive numbers in TurretInsta.
         if (this.turSys.turretGrade != 3)
         {
             // The turret number moves to the next model in the same family, e.g. 4 (Cannon1)

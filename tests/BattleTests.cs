@@ -76,6 +76,20 @@ public class BattleTests
     }
 
     [Fact]
+    public void AWaveWhoseEnemiesAreKilledDuringItsClosingWaitIsStillCleared()
+    {
+        // Stage 10's wave 4 ends with three seconds of waiting after its last enemy.
+        Play.Battle(10, 1, ("GameCoins", 8000), ("TurretLevel6", 50));
+        foreach (float z in new float[] { 25f, 35f, 45f, 55f })
+        {
+            Play.Drag(16, Play.OutOfReach, z);
+            Play.Run(Play.Confirm);
+        }
+        Play.Wait(70f);
+        Assert.Equal("5 / 6", Play.Text(Panel + "Menu/WaveText"));
+    }
+
+    [Fact]
     public void EnemiesWalkTheirPathAndOneAtTheGoalCostsAHeart()
     {
         Play.Battle(1, 1);
@@ -195,7 +209,7 @@ public class BattleTests
     [Fact]
     public void ATappedTowerShowsItsCostsAndLevelsUpGradesUpAndIsDeleted()
     {
-        Play.Battle(1, 1, ("GameCoins", 500));
+        Play.Battle(1, 1, ("GameCoins", 700));
         Play.Drag(16, Play.OutOfReach, 40f);
         Play.Run(Play.Confirm, "wait 0.1", "press " + Play.At(Play.OutOfReach, 40f));
         Assert.True(Play.Shown("WorldCanvas/OperationUI/SelectUI(Clone)"));
@@ -205,13 +219,19 @@ public class BattleTests
         Assert.Equal("Gatling", Play.Text(Field + "name"));
 
         Play.Run("click WorldCanvas/OperationUI/SelectUI(Clone)/selectUI1");
-        Assert.Equal("440", Play.Text(Panel + "Menu/coin/Text"));
+        Assert.Equal("640", Play.Text(Panel + "Menu/coin/Text"));
         Assert.Equal(2, PlayerPrefs.GetInt("TurretLevel6"));
         Assert.Equal("Level:2", Play.Text(Panel + "ScrollView/Mask/Content/Turret6/Image/Text"));
 
         Play.Run("send System HideInfo", "press " + Play.At(Play.OutOfReach, 40f), "click WorldCanvas/OperationUI/SelectUI(Clone)/selectUI2");
-        Assert.Equal("280", Play.Text(Panel + "Menu/coin/Text"));
+        Assert.Equal("480", Play.Text(Panel + "Menu/coin/Text"));
         Assert.Equal(1, Play.Count("Tow_Gatling2(Clone)"));
+
+        // Grade 3 is the last: another grade-up press costs nothing.
+        for (int i = 0; i < 2; i++)
+            Play.Run("send System HideInfo", "press " + Play.At(Play.OutOfReach, 40f), "click WorldCanvas/OperationUI/SelectUI(Clone)/selectUI2");
+        Assert.Equal(1, Play.Count("Tow_Gatling3(Clone)"));
+        Assert.Equal("320", Play.Text(Panel + "Menu/coin/Text"));
 
         Play.Run("send System HideInfo", "press " + Play.At(Play.OutOfReach, 40f), "click WorldCanvas/OperationUI/SelectUI(Clone)/selectUI3", "wait 0.1");
         Assert.Empty(Play.Tagged("Tower"));
@@ -293,6 +313,9 @@ public class BattleTests
         Assert.Equal("0", Play.Text(Panel + "Menu/heart/Text"));
         Assert.True(Play.Shown(Panel + "Result/bg/failed"));
         Assert.False(Play.Shown(Panel + "Result/bg/win"));
+        // The game stands still behind the result: the enemies still on the road stay there.
+        Assert.Equal(0f, Time.timeScale);
+        Assert.NotEmpty(Play.Tagged("Enemy"));
 
         Play.Run("send System EndGame", "wait 0.1");
         Assert.Equal("10", Play.Text("Canvas/Panel/Menu/coin/text"));
