@@ -421,7 +421,7 @@ public class EnemySystem : MonoBehaviour {
         // stale, the enemy goes back to its walk animation.
         if (num >= 10)
         {
-            enemyAnim.speed = walkSpeed;
+            enemyAnim.speed = (type != 5) ? walkSpeed : 1.0f;
             enemyAnim.SetInteger("Action", 0);
         }
     }

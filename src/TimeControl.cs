@@ -55,8 +55,8 @@ public class TimeControl : MonoBehaviour
             setTime = 1.0f;
         }
 
-        // Pressing this while paused also resumes play, though isPlay stays false, so the next
-        // pause press only flips isPlay back.
+        // Pressing this while paused also resumes play, so the next pause press pauses again.
+        isPlay = true;
         Time.timeScale = setTime;
         timeSpeedText.text = "x " + setTime;
     }

@@ -153,6 +153,10 @@ public class TowerSystem : MonoBehaviour
     //タワー被ダメージ
     public void DamegeTower(float dm)
     {
+        // A broken tower is only destroyed at the end of the frame; later hits in that frame
+        // must not break it again.
+        if (this.hp <= 0)
+            return;
         // Damage is not clamped before the ratio is taken, so a hit larger than the remaining hp
         // gives a negative ratio for the bar scale, and hp is only reset to 0 afterwards.
         this.hp -= dm;
