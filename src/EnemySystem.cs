@@ -146,25 +146,24 @@ public class EnemySystem : MonoBehaviour {
         quaRot = Quaternion.Euler(90+180, 0, 0);
 
         /*difficult system*/
-        int diff = SelectSceneSystem.difficultyNum;
 
         // Difficulty index 0 and 1 both give multiplier 1, 2 gives 2, and 3 gives 4. Any other
         // index leaves fDiffcoins at 0, so that enemy pays no coins.
-        difficulty = (float)diff;
-        if (difficulty == (float)0)//easy
+        difficulty = SelectSceneSystem.difficultyNum;
+        if (difficulty == 0f)//easy
         {
             difficulty = 1f;
             fDiffcoins = 1f;
         }
-        else if (difficulty == (float)1)//normal
+        else if (difficulty == 1f)//normal
         {
             fDiffcoins = 1f;
         }
-        else if (difficulty == (float)2)//hard
+        else if (difficulty == 2f)//hard
         {
             fDiffcoins = 5f;
         }
-        else if (difficulty == (float)3)//extreme
+        else if (difficulty == 3f)//extreme
         {
             difficulty = 4f;
             fDiffcoins = 12f;
@@ -189,23 +188,23 @@ public class EnemySystem : MonoBehaviour {
         {
             case 1://Orc
                 enemyMeshPre = Resources.Load("Enemy/OrcMesh") as GameObject;
-                meshHeight = (float)-1f;
-                meshVerticalPos = (float)0.6f;
+                meshHeight = -1f;
+                meshVerticalPos = 0.6f;
                 eneTypeHeight = 0;
-                agent.radius = (float)1f;
-                eneCapsule.radius = (float)1f;
-                agent.speed = (float)2f;
+                agent.radius = 1f;
+                eneCapsule.radius = 1f;
+                agent.speed = 2f;
                 atkSpeed = 2.0f;
-                agent.height = (float)2.5f;
-                eneCapsule.height = (float)3f;
+                agent.height = 2.5f;
+                eneCapsule.height = 3f;
                 // level/4 is integer division, so the coin base only rises every fourth level.
                 // Example: levels 1 to 3 give 1 * fDiffcoins, level 4 gives 2 * fDiffcoins.
-                pocketBase = (float)(1+level/4)*fDiffcoins;
-                eneAtk = (float)10 * difficulty;
+                pocketBase = (1+level/4)*fDiffcoins;
+                eneAtk = 10f * difficulty;
                 atkBox.size = new Vector3(2.5f, 0.2f, 2.5f);
                 atkBox.center = new Vector3(0, 0, 0.5f);
 
-                paralysisResistance = (float)100 * (float)level * difficulty;
+                paralysisResistance = 100f * level * difficulty;
 
                 aAudioClip = Resources.Load("Sound/Enemy/MONSTER_Effort_01_Crop_02_mono") as AudioClip;
 
@@ -214,43 +213,43 @@ public class EnemySystem : MonoBehaviour {
                 break;
             case 2://Goblin
                 enemyMeshPre = Resources.Load("Enemy/GoblinMesh") as GameObject;
-                meshHeight = (float)-1.25f;
-                meshVerticalPos = (float)0.2f;
-                eneTypeHeight = (float)-0.6f;
-                agent.radius = (float)0.5f;
-                eneCapsule.radius = (float)0.5f;
-                agent.speed = (float)4f;
+                meshHeight = -1.25f;
+                meshVerticalPos = 0.2f;
+                eneTypeHeight = -0.6f;
+                agent.radius = 0.5f;
+                eneCapsule.radius = 0.5f;
+                agent.speed = 4f;
                 atkSpeed = 2.0f;
-                agent.height = (float)2f;
-                eneCapsule.height = (float)1.8f;
+                agent.height = 2f;
+                eneCapsule.height = 1.8f;
                 // With a base of 0, a Goblin below level 4 pays no coins on any difficulty.
-                pocketBase = (float)(0 + level/4) * fDiffcoins;
-                eneAtk = (float)5 * difficulty;
+                pocketBase = (0 + level/4) * fDiffcoins;
+                eneAtk = 5f * difficulty;
                 atkBox.size = new Vector3(2.5f, 0.2f, 2.5f);
                 atkBox.center = new Vector3(0, 0, 1.0f);
 
-                paralysisResistance = (float)40 * (float)level * difficulty;
+                paralysisResistance = 40f * level * difficulty;
 
                 aAudioClip = Resources.Load("Sound/Enemy/MONSTER_Deep_Hurt_Subtle_mono") as AudioClip;
 
                 break;
             case 3://Ent
                 enemyMeshPre = Resources.Load("Enemy/EntMesh") as GameObject;
-                meshHeight = (float)-1f;
-                meshVerticalPos = (float)0f;
-                eneTypeHeight = (float)1.6f;
-                agent.radius = (float)1.6f;
-                eneCapsule.radius = (float)1.6f;
-                agent.speed = (float)1f;
+                meshHeight = -1f;
+                meshVerticalPos = 0f;
+                eneTypeHeight = 1.6f;
+                agent.radius = 1.6f;
+                eneCapsule.radius = 1.6f;
+                agent.speed = 1f;
                 atkSpeed = 1.0f;
-                agent.height = (float)4f;
-                eneCapsule.height = (float)6.5f;
-                pocketBase = (float)(4 + level/4)*fDiffcoins;
-                eneAtk = (float)30 * difficulty;
+                agent.height = 4f;
+                eneCapsule.height = 6.5f;
+                pocketBase = (4 + level/4)*fDiffcoins;
+                eneAtk = 30f * difficulty;
                 atkBox.size = new Vector3(4.5f, 0.2f, 3.5f);
                 atkBox.center = new Vector3(0, 0, 1.5f);
 
-                paralysisResistance = (float)500 * (float)level * difficulty;
+                paralysisResistance = 500f * level * difficulty;
 
                 aAudioClip = Resources.Load("Sound/Enemy/MONSTER_Growl_Medium_08_mono") as AudioClip;
 
@@ -259,21 +258,21 @@ public class EnemySystem : MonoBehaviour {
                 break;
             case 4://Skull
                 enemyMeshPre = Resources.Load("Enemy/SkullMesh") as GameObject;
-                meshHeight = (float)-1.25f;
-                meshVerticalPos = (float)0f;
-                eneTypeHeight = (float)0f;
-                agent.radius = (float)0.8f;
-                eneCapsule.radius = (float)0.8f;
-                agent.speed = (float)3f;
+                meshHeight = -1.25f;
+                meshVerticalPos = 0f;
+                eneTypeHeight = 0f;
+                agent.radius = 0.8f;
+                eneCapsule.radius = 0.8f;
+                agent.speed = 3f;
                 atkSpeed = 1.5f;
-                agent.height = (float)2.5f;
-                eneCapsule.height = (float)3.2f;
-                pocketBase = (float)(3 + level/4) * fDiffcoins;
-                eneAtk = (float)15 * difficulty;
+                agent.height = 2.5f;
+                eneCapsule.height = 3.2f;
+                pocketBase = (3 + level/4) * fDiffcoins;
+                eneAtk = 15f * difficulty;
                 atkBox.size = new Vector3(2.5f, 0.2f, 2.5f);
                 atkBox.center = new Vector3(0, 0, 0.5f);
 
-                paralysisResistance = (float)200 * (float)level * difficulty;
+                paralysisResistance = 200f * level * difficulty;
 
                 aAudioClip = Resources.Load("Sound/Enemy/MONSTER_Breath_04_Fast_mono") as AudioClip;
 
@@ -282,21 +281,21 @@ public class EnemySystem : MonoBehaviour {
                 break;
             case 5://Shield
                 enemyMeshPre = Resources.Load("Enemy/ShieldMesh") as GameObject;
-                meshHeight = (float)-2.2f;
-                meshVerticalPos = (float)-0.5f;
-                eneTypeHeight = (float)0.8f;
-                agent.radius = (float)0.5f;
-                eneCapsule.radius = (float)0.5f;
-                agent.speed = (float)2f;
+                meshHeight = -2.2f;
+                meshVerticalPos = -0.5f;
+                eneTypeHeight = 0.8f;
+                agent.radius = 0.5f;
+                eneCapsule.radius = 0.5f;
+                agent.speed = 2f;
                 atkSpeed = 1f;
-                agent.height = (float)4.2f;
-                eneCapsule.height = (float)6.5f;
-                pocketBase = (float)(3 + level / 4) * fDiffcoins;
-                eneAtk = (float)10 * difficulty;
+                agent.height = 4.2f;
+                eneCapsule.height = 6.5f;
+                pocketBase = (3 + level / 4) * fDiffcoins;
+                eneAtk = 10f * difficulty;
                 atkBox.size = new Vector3(2.5f, 0.2f, 2.5f);
                 atkBox.center = new Vector3(0, 0, 0.5f);
 
-                paralysisResistance = (float)400 * (float)level * difficulty;
+                paralysisResistance = 400f * level * difficulty;
 
                 aAudioClip = Resources.Load("Sound/Enemy/MONSTER_Hurt_mono") as AudioClip;
 
@@ -305,17 +304,17 @@ public class EnemySystem : MonoBehaviour {
                 break;
             default:
                 enemyMeshPre = Resources.Load("Enemy/OrcMesh") as GameObject;
-                meshHeight = (float)-1f;
-                meshVerticalPos = (float)0.6f;
+                meshHeight = -1f;
+                meshVerticalPos = 0.6f;
                 eneTypeHeight = 0;
-                agent.radius = (float)0.5f;
-                eneCapsule.radius = (float)0.5f;
-                agent.speed = (float)2f;
+                agent.radius = 0.5f;
+                eneCapsule.radius = 0.5f;
+                agent.speed = 2f;
                 atkSpeed = 1f;
-                agent.height = (float)2.5f;
-                eneCapsule.height = (float)3f;
-                pocketBase = (float)(1 + level / 4) * fDiffcoins;
-                eneAtk = (float)10 * difficulty;
+                agent.height = 2.5f;
+                eneCapsule.height = 3f;
+                pocketBase = (1 + level / 4) * fDiffcoins;
+                eneAtk = 10f * difficulty;
                 atkBox.size = new Vector3(2.5f, 0.2f, 2.5f);
                 atkBox.center = new Vector3(0, 0, 0.5f);
                 paralysisResistance = 100f * level * difficulty;
@@ -553,22 +552,22 @@ public class EnemySystem : MonoBehaviour {
         {
             case 1:
                 // Example: Orc at level 3 on hard has (60 + 6 * 3) * 4 = 312 max hp.
-                maxHp = (orcMaxHp + orcMaxHp / 10 * (float)level)*diff;
+                maxHp = (orcMaxHp + orcMaxHp / 10 * level)*diff;
                 break;
             case 2:
-                maxHp = (goblinMaxHp + goblinMaxHp / 10 * (float)level) * diff;
+                maxHp = (goblinMaxHp + goblinMaxHp / 10 * level) * diff;
                 break;
             case 3:
-                maxHp = (entMaxHp + entMaxHp / 10 * (float)level) * diff;
+                maxHp = (entMaxHp + entMaxHp / 10 * level) * diff;
                 break;
             case 4:
-                maxHp = (skullMaxHp + skullMaxHp / 10 * (float)level) * diff;
+                maxHp = (skullMaxHp + skullMaxHp / 10 * level) * diff;
                 break;
             case 5:
-                maxHp = (shieldMaxHp + shieldMaxHp / 10 * (float)level) * diff;
+                maxHp = (shieldMaxHp + shieldMaxHp / 10 * level) * diff;
                 break;
             default:
-                maxHp = (orcMaxHp + orcMaxHp / 10 * (float)level) * diff;
+                maxHp = (orcMaxHp + orcMaxHp / 10 * level) * diff;
                 Debug.LogWarning("default enemy");
                 break;
         }
@@ -807,7 +806,7 @@ public class EnemySystem : MonoBehaviour {
             // While wealth is active the payout is pocketBase times the largest wealth value set,
             // cut to an int. Example: pocketBase 2 and wealthDamage 1.5 pay 3. It falls back to
             // the base payout when wealth expires.
-            pocket = (int)((float)pocketBase * wealthDamage);
+            pocket = (int)(pocketBase * wealthDamage);
         }
 
     }
