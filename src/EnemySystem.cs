@@ -634,9 +634,6 @@ public class EnemySystem : MonoBehaviour {
                     appWealthObj = Instantiate(appWealthEff, enemyTrans.position, quaRot) as GameObject;
                     appWealthObj.transform.parent = enemyTrans;
                 }
-                // Poison damage each frame is 1% of current hp times poisonDamage times the frame
-                // time, so it shrinks as hp falls. Example: hp 200, poisonDamage 5 takes about 10
-                // hp per second at first.
                 fTimeWealth = 10;
                 break;
             default:
@@ -737,6 +734,9 @@ public class EnemySystem : MonoBehaviour {
 
             isPoison = false;
         }
+        // Poison damage each frame is 1% of current hp times poisonDamage times the frame time, so
+        // it shrinks as hp falls. Example: hp 200, poisonDamage 5 takes about 10 hp per second at
+        // first.
         else { EnemyDamaged(hp * 0.01f * poisonDamage * Time.deltaTime); }
     }
 
