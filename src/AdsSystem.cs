@@ -17,7 +17,7 @@ public class AdsSystem : MonoBehaviour
     public void VideoPlay()
     {
         // Show only when an ad is loaded; otherwise the request is silently dropped.
-        if (UnityEngine.Advertisements.Advertisement.isReady())
+        if (UnityEngine.Advertisements.Advertisement.IsReady())
         {
             UnityEngine.Advertisements.Advertisement.Show();
         }

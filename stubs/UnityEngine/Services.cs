@@ -39,7 +39,7 @@ namespace UnityEngine.Advertisements
 
         public static void Initialize(string gameId) { initialized = true; }
 
-        public static bool isReady() { return initialized; }
+        public static bool IsReady() { return initialized; }
 
         public static void Show() { System.Console.WriteLine("An advertisement played."); }
     }
