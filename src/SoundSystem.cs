@@ -8,7 +8,7 @@ public class SoundSystem : MonoBehaviour
     AudioSource aSEAudioSource, aBGMAudioSource;
 
     [HideInInspector]
-    private int isPlay;
+    private int isStop;
 
     // Use this for initialization
     void Start()
@@ -21,7 +21,7 @@ public class SoundSystem : MonoBehaviour
         aBGMAudioSource = GetComponent<AudioSource>();
 
         //スイッチの取得
-        isPlay = PlayerPrefs.GetInt("BGMisStop");
+        isStop = PlayerPrefs.GetInt("BGMisStop");
 
         //Selectだったら、軍楽音
         if (Application.loadedLevelName == "select")
@@ -68,7 +68,7 @@ public class SoundSystem : MonoBehaviour
         aBGMAudioSource.clip = aBGM;
 
         //スイッチによる制御
-        if (isPlay == 0)
+        if (isStop == 0)
         {
 			// The switch pauses AudioListener, which silences every source, not just the music.
 			AudioListener.pause = false;
@@ -98,7 +98,7 @@ public class SoundSystem : MonoBehaviour
     public void ExitMenu()
     {
         // Restores the pause state to the saved switch after PauseSound changed it.
-        if (isPlay == 0)
+        if (isStop == 0)
         {
 				AudioListener.pause = false;
 			}
@@ -113,12 +113,12 @@ public class SoundSystem : MonoBehaviour
     {
         if (bPlay == true)
         {
-            isPlay = 0;
+            isStop = 0;
             PlayerPrefs.SetInt("BGMisStop", 0);
         }
         else
         {
-            isPlay = 1;
+            isStop = 1;
             PlayerPrefs.SetInt("BGMisStop", 1);
         }
         // Saves the switch first, then restarts or stops the current clip to match it.
@@ -131,7 +131,7 @@ public class SoundSystem : MonoBehaviour
         aSEAudioSource.clip = aClick;
 
         //スイッチが起動していると再生
-        if (isPlay == 0)
+        if (isStop == 0)
         {
             aSEAudioSource.Play();
         }
