@@ -63,9 +63,7 @@ public class SelectSceneSystem : MonoBehaviour
         // A missing key reads as 0, so only stage0 is shown on a first run.
         unLockStage = PlayerPrefs.GetInt("UnLockStage");
 
-        Transform PanelTrans = GameObject.Find("Canvas/Panel").transform;
-
-        objDifficulty = PanelTrans.FindChild("SelectLevel").gameObject;
+        objDifficulty = canvasPanelTrans.FindChild("SelectLevel").gameObject;
 
         //ステージとかのテキスト取得
         titleText = objDifficulty.transform.FindChild("Title/Text").GetComponent<Text>();
