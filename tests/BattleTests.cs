@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 to 22: the battle of a stage.
+// The battle of a stage.
 public class BattleTests
 {
     const string Panel = "Canvas/Panel/";

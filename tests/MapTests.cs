@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 9: the stage map, its menus, sound, language and phone settings.
+// The stage map, its menus, sound, language and phone settings.
 public class MapTests
 {
     [Fact]
